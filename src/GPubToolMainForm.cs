@@ -157,22 +157,27 @@ namespace Telvovio.WsDms.PubTool
 
             oDialog.Populate (toolconfig);
 
-            oDialog.ShowDialog();
+            if (!oDialog.IsDisposed)
+            {
+                oDialog.ShowDialog();
+            }
         }
 
         public void Populate (GToolConfig toolconfig)
         {
             moToolconfig = toolconfig;
 
-            // ShowError closes the form, but execution still continues to the next check.
+            // ShowError closes the form and Populate stops there, so the dialog is not shown.
             if (moToolconfig == null)
             {
                  ShowError ("Konfigurační data nejsou nastavena", true);
+                 return;
             }
 
             if (!moToolconfig.WsDmsClient.Connected)
             {
                  ShowError ("Klient není napojen na WSDMS server", true);
+                 return;
             }
 
             if (moToolconfig.ServerFiles == null)
