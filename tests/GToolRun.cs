@@ -41,8 +41,9 @@ namespace Telvovio.WsDms.PubTool.Tests
 
         public void AddFile(string folder, string file)
         {
-            Directory.CreateDirectory(Path.Combine(Repository, folder));
-            File.WriteAllText(Path.Combine(Repository, folder, file), file);
+            string sFolder = Path.Combine(Repository, folder.Replace('\\', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(sFolder);
+            File.WriteAllText(Path.Combine(sFolder, file), file);
         }
 
         public void SetPublishing(string folder, string file, string ticket, DateTime to)
@@ -72,8 +73,14 @@ namespace Telvovio.WsDms.PubTool.Tests
         public void Run(Action<GPubToolMainForm> main, Action<Form> dialog = null)
         {
             HashSet<Form> lSeen = new HashSet<Form>();
-            using (Timer oTimer = new Timer())
+            List<Timer> lTimers = new List<Timer>();
+            Action fWatch = null;
+            // A timer does not tick again while its handler runs, so each window handled starts a
+            // new timer for the windows that its handler opens.
+            fWatch = () =>
             {
+                Timer oTimer = new Timer();
+                lTimers.Add(oTimer);
                 oTimer.Interval = 100;
                 oTimer.Tick += (s, e) =>
                 {
@@ -83,6 +90,7 @@ namespace Telvovio.WsDms.PubTool.Tests
                         {
                             continue;
                         }
+                        fWatch();
                         if (oForm is GPubToolMainForm)
                         {
                             main((GPubToolMainForm)oForm);
@@ -99,7 +107,16 @@ namespace Telvovio.WsDms.PubTool.Tests
                     }
                 };
                 oTimer.Start();
+            };
+            fWatch();
+            try
+            {
                 new GWSDMSClientTool().Run(Config);
+            }
+            finally
+            {
+                lTimers.ForEach(oTimer => oTimer.Dispose());
+                Application.OpenForms.Cast<Form>().ToList().ForEach(oForm => oForm.Dispose());
             }
         }
 
