@@ -1,8 +1,8 @@
+// Stand-in for the maker's hashing library: it hashes for real with System.Security.Cryptography.
 using System.Security.Cryptography;
 using System.Text;
 using Telvovio.General.ApplicationInterface;
 
-// Stand-in for the maker's hashing library: it hashes for real with System.Security.Cryptography.
 namespace Telvovio.General.ApplicationInterface
 {
     public enum GHashAlgEnum

@@ -1,3 +1,6 @@
+// Stand-in for the document server's client: the server is a repository folder of this machine.
+// Its subfolders are the server's folders (written with backslashes, a leading one optional), its
+// files the documents, and the documents' metadata is kept in one XML file in that folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -5,9 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
-// Stand-in for the document server's client: the server is a repository folder of this machine.
-// Its subfolders are the server's folders (written with backslashes, a leading one optional), its
-// files the documents, and the documents' metadata is kept in one XML file in that folder.
 namespace Telvovio.WsDms.Client
 {
     public class GWsDmsClient

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Telvovio.WsDms.PubTool.Tests
@@ -53,8 +52,16 @@ namespace Telvovio.WsDms.PubTool.Tests
         [Fact]
         public void NullConfigRunsNothing()
         {
-            new GWSDMSClientTool().Run(null);
-            Assert.Empty(Application.OpenForms.Cast<Form>());
+            using (GToolRun oRun = new GToolRun("a.txt"))
+            {
+                bool bMainOpened = false;
+                oRun.Config = null;
+
+                oRun.Run(oForm => bMainOpened = true);
+
+                Assert.False(bMainOpened);
+                Assert.Empty(oRun.Shown);
+            }
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Telvovio.WsDms.PubTool.Tests
     {
         public readonly string Repository = Path.Combine(Path.GetTempPath(), "pubtool-" + Guid.NewGuid().ToString("N"));
         public readonly GWsDmsClient Client;
-        public readonly GToolConfig Config = new GToolConfig();
+        public GToolConfig Config = new GToolConfig();
         public readonly List<string> Events = new List<string>();
         // The texts of the windows other than the main one, in the order they opened.
         public readonly List<string> Shown = new List<string>();
