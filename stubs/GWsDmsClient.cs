@@ -94,7 +94,7 @@ namespace Telvovio.WsDms.Client
         {
             List<Tuple<string, string>> lFound = new List<Tuple<string, string>>();
             string sRoot = DiskFolder(folder);
-            if (Connected && Directory.Exists(sRoot))
+            if (Directory.Exists(sRoot))
             {
                 XDocument xdStore = LoadStore();
                 foreach (string sPath in Directory.GetFiles(sRoot, "*", SearchOption.AllDirectories))
@@ -112,7 +112,7 @@ namespace Telvovio.WsDms.Client
                     }
                 }
             }
-            lFound.Sort((a, b) => a.Item1 != b.Item1 ? string.CompareOrdinal(a.Item1, b.Item1) : string.CompareOrdinal(a.Item2, b.Item2));
+            lFound = lFound.OrderBy(t => t.Item1, StringComparer.Ordinal).ThenBy(t => t.Item2, StringComparer.Ordinal).ToList();
             folders = lFound.Select(t => t.Item1).ToArray();
             files = lFound.Select(t => t.Item2).ToArray();
         }

@@ -40,15 +40,10 @@ namespace Telvovio.WsDms.PubTool.Tests
         {
             return oDialog =>
             {
-                ComboBox oName = All(oDialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                ComboBox oName = GToolRun.All(oDialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                 oName.Text = path;
                 ((Button)oDialog.AcceptButton).PerformClick();
             };
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         [Fact]
@@ -142,7 +137,7 @@ namespace Telvovio.WsDms.PubTool.Tests
                 DataGridView oGrid = GToolRun.Find<DataGridView>(oForm, "dataGridViewParams");
                 Params(oForm).Rows.Add("ti-tle 1", "a");
                 Params(oForm).Rows.Add("-+ ", "b");
-                ((TabControl)oGrid.Parent.Parent.Parent).SelectedTab = (TabPage)oGrid.Parent.Parent;
+                GToolRun.ShowTab(oGrid);
                 foreach (int iRow in new[] { 0, 1 })
                 {
                     oGrid.CurrentCell = oGrid[0, iRow];

@@ -130,7 +130,7 @@ namespace Telvovio.WsDms.PubTool.Tests
             return string.Join("|", new[] { form.Text }.Concat(lFields).Concat(lControls));
         }
 
-        private static IEnumerable<Control> All(Control parent)
+        public static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
@@ -146,14 +146,19 @@ namespace Telvovio.WsDms.PubTool.Tests
         public static void Click(Control form, string name)
         {
             Button oButton = Find<Button>(form, name);
-            for (Control oParent = oButton.Parent; oParent != null; oParent = oParent.Parent)
+            ShowTab(oButton);
+            oButton.PerformClick();
+        }
+
+        public static void ShowTab(Control control)
+        {
+            for (Control oParent = control.Parent; oParent != null; oParent = oParent.Parent)
             {
                 if (oParent is TabPage)
                 {
                     ((TabControl)oParent.Parent).SelectedTab = (TabPage)oParent;
                 }
             }
-            oButton.PerformClick();
         }
 
         public static string[] Column(Control form, string column)
