@@ -34,6 +34,9 @@ namespace Telvovio.WsDms.PubTool
 
         private GGenerateTemplate GenTemlate = new GGenerateTemplate();
 
+        // One bold font for all expiry cells, made at the first paint and disposed with the window.
+        private Font moBoldFont;
+
         private IContainer components;
         private Panel panel1;
         private Panel panel2;
@@ -135,7 +138,6 @@ namespace Telvovio.WsDms.PubTool
             {
                 GenTemlate.LoadFile(filename);
                 textBoxPublURL.Text = GenTemlate.PubAddress;
-                textBoxPublURL.Text = GenTemlate.tEOL;
                 textBoxTemplateBegin.Text = GenTemlate.tBegin;
                 textBoxTemplateLoop.Text = GenTemlate.tLoop;
                 textBoxTemplateEnd.Text = GenTemlate.tEnd;
@@ -406,10 +408,9 @@ namespace Telvovio.WsDms.PubTool
                         sValue = oValue as string;
                     }
 
-                    // Rows with an empty name or a missing value are left out. A duplicate name
-                    // throws from Dictionary.Add, and the duplicate-name check stops only a
-                    // repeated name, not a repeated value.
-                    if (sSection != null && sSection.Trim().Length > 0 && sValue != null)
+                    // Rows with an empty name or a missing value are left out. Of rows with the
+                    // same name only the first is used; a repeated value is kept.
+                    if (sSection != null && sSection.Trim().Length > 0 && sValue != null && !UsrParams.ContainsKey(sSection))
                     {
                         UsrParams.Add(sSection, sValue);
                     }
@@ -509,12 +510,15 @@ namespace Telvovio.WsDms.PubTool
 
             Dictionary<string, string> Custom;
 
-            // The return value is not checked. If the read fails, the defaults from the wrapper
-            // (empty strings, MinValue, an empty dictionary) are what get written back.
-            GetMetadata(fldrname , filename,
+            // If the read fails, nothing is written, so the wrapper's defaults (empty strings,
+            // MinValue, an empty dictionary) never replace the file's metadata.
+            if (!GetMetadata(fldrname , filename,
                         out name , out category , out title , out dmstitle , out sharedfor,
                         out created , out modified , out cripted ,
-                        out publishingticket , out publishingto, out Custom);
+                        out publishingticket , out publishingto, out Custom))
+            {
+                return;
+            }
 
 
             if (mbSetTicket)
@@ -649,7 +653,11 @@ namespace Telvovio.WsDms.PubTool
                         {
                             e.CellStyle.ForeColor = Color.Red;
                             e.CellStyle.SelectionForeColor = Color.Coral;
-                            e.CellStyle.Font = new Font(e.CellStyle.Font, FontStyle.Bold);
+                            if (moBoldFont == null)
+                            {
+                                moBoldFont = new Font(e.CellStyle.Font, FontStyle.Bold);
+                            }
+                            e.CellStyle.Font = moBoldFont;
                         }
 
                     }
@@ -866,7 +874,6 @@ namespace Telvovio.WsDms.PubTool
 
         private void SetTemplate()
         {
-            GenTemlate.tEOL = textBoxPublURL.Text;
             GenTemlate.PubAddress = textBoxPublURL.Text;
             GenTemlate.tBegin = textBoxTemplateBegin.Text;
             GenTemlate.tLoop = textBoxTemplateLoop.Text;
@@ -1087,13 +1094,13 @@ namespace Telvovio.WsDms.PubTool
             textBoxTemplateBegin.Text =
                 @"<!DOCTYPE html>
 <html>
-<head><meta charset=""utf - 8"" /> <title></title>
+<head><meta charset=""utf-8"" /> <title></title>
 </head>
-<body style=""font - family: Arial, Helvetica, sans - serif; font - size: 14px; height: 348px; "" > 
+<body style=""font-family: Arial, Helvetica, sans-serif; font-size: 14px; height: 348px; "" > 
     <div style=""height: 20px; "" ></div>
     <div class=""DivTop"" > 
         <div class=""DivTopInner"" > 
-            <table style=""width: 80 %; height: 11 % "" > 
+            <table style=""width: 80%; height: 11% "" > 
             <tr>
                 <td style=""width: 36px;"" ></td>
                 <td><h1>@TITULEK@</h1></td>
@@ -1108,7 +1115,7 @@ namespace Telvovio.WsDms.PubTool
     <div style=""height: 20px;"" ></div>
     <div class=""DivLoop"" > 
         <div class=""DivLoopInner"" > 
-            <table style=""width: 80 %; height: 11 % "" > 
+            <table style=""width: 80%; height: 11% "" > 
 ";
 
             textBoxTemplateLoop.Text =
@@ -1124,7 +1131,7 @@ namespace Telvovio.WsDms.PubTool
     <div style=""height: 20px; "" ></div>
     <div class=""BottomLoop"" > 
         <div class=""BottomLoopInner"" > 
-            <table style=""width: 80 %; height: 11 % "" > 
+            <table style=""width: 80%; height: 11% "" > 
             <tr>
                 <td style=""width: 36px;"" ></td>
                 <td style=""color: gray"" ><h3>Publikoval : @PUBLIKOVAL@</h3></td>
@@ -1161,6 +1168,10 @@ namespace Telvovio.WsDms.PubTool
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && moBoldFont != null)
+            {
+                moBoldFont.Dispose();
             }
             base.Dispose(disposing);
         }

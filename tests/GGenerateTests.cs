@@ -35,6 +35,7 @@ namespace Telvovio.WsDms.PubTool.Tests
                     GToolRun.Click(oForm, "buttondefTemplate");
                     DataTable oParams = (DataTable)GToolRun.Find<DataGridView>(oForm, "dataGridViewParams").DataSource;
                     oParams.Rows[1]["paramvalue"] = "Jan Novák";
+                    oParams.Rows.Add("@TITULEK@", "druhý se stejným jménem");
                     GToolRun.Find<TextBox>(oForm, "textBoxPublURL").Text = "http://pub/?t=";
                 });
 

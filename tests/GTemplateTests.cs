@@ -35,6 +35,16 @@ namespace Telvovio.WsDms.PubTool.Tests
             return Params(form).Rows.Cast<DataRow>().Select(r => r["paramname"] + "=" + r["paramvalue"]).ToArray();
         }
 
+        // Mono's file dialogs start in the folder they showed last, which an earlier test may have
+        // deleted, and then refuse any file name.
+        private void StartDialogsIn(Form form)
+        {
+            foreach (string sDialog in new[] { "openFileDlg", "saveFileDlg" })
+            {
+                ((FileDialog)typeof(GPubToolMainForm).GetField(sDialog, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).InitialDirectory = moRun.Repository;
+            }
+        }
+
         // Answers the file dialog as a user does: types the path into the file name box and confirms.
         private static Action<Form> AnswerFile(string path)
         {
@@ -55,6 +65,7 @@ namespace Telvovio.WsDms.PubTool.Tests
 
             moRun.Run(oForm =>
             {
+                StartDialogsIn(oForm);
                 GToolRun.Find<TextBox>(oForm, "textBoxTemplateBegin").Text = asExpected[0];
                 GToolRun.Find<TextBox>(oForm, "textBoxTemplateLoop").Text = asExpected[1];
                 GToolRun.Find<TextBox>(oForm, "textBoxTemplateEnd").Text = asExpected[2];
@@ -76,6 +87,29 @@ namespace Telvovio.WsDms.PubTool.Tests
         }
 
         [Fact]
+        public void LoadingAndSavingKeepTheAddressAndTheLineEndApart()
+        {
+            string sFile = Path.Combine(moRun.Repository, "eol.xml");
+            string sSaved = Path.Combine(moRun.Repository, "eol2.xml");
+            GGenerateTemplate oTemplate = new GGenerateTemplate { PubAddress = "http://pub/?t=", tEOL = "\r\n", tBegin = "b" };
+            oTemplate.SaveToFile(sFile);
+            Properties.Settings.Default.TemplateFileName = sFile;
+            string sAddress = null;
+
+            moRun.Run(oForm =>
+            {
+                StartDialogsIn(oForm);
+                sAddress = GToolRun.Find<TextBox>(oForm, "textBoxPublURL").Text;
+                GToolRun.Click(oForm, "buttonSaveTemplate");
+            }, AnswerFile(sSaved));
+
+            oTemplate = new GGenerateTemplate();
+            oTemplate.LoadFile(sSaved);
+            Assert.Equal("http://pub/?t=", sAddress);
+            Assert.Equal(new[] { "http://pub/?t=", "\r\n", "b" }, new[] { oTemplate.PubAddress, oTemplate.tEOL, oTemplate.tBegin });
+        }
+
+        [Fact]
         public void MalformedTemplateFileLeavesEmptyPartsAndNoParameters()
         {
             string sFile = Path.Combine(moRun.Repository, "spatna.xml");
@@ -84,6 +118,7 @@ namespace Telvovio.WsDms.PubTool.Tests
 
             moRun.Run(oForm =>
             {
+                StartDialogsIn(oForm);
                 GToolRun.Click(oForm, "buttondefTemplate");
                 GToolRun.Click(oForm, "buttonOpenTemplate");
                 asOpened = Boxes(oForm).Concat(ParamRows(oForm)).ToArray();
