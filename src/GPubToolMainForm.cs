@@ -923,7 +923,7 @@ namespace Telvovio.WsDms.PubTool
                 {
                     foreach (char oChar in sInp)
                     {
-                        string sChar = (string)oChar.ToString();
+                        string sChar = oChar.ToString();
                         if (sAllowedChars.Contains(sChar.ToUpper()))
                         {
                             sOut = sOut + sChar;
