@@ -570,7 +570,6 @@ namespace Telvovio.WsDms.PubTool
         /// </summary>
         private void GenerateOneFile(GGenerateTemplate template, DateTime CurentDt, String fldrname, String filename, int filescount, Dictionary<string, string> replaceparams)
         {
-            Telvovio.Security.Service.GHash oHash = new Telvovio.Security.Service.GHash(null);
             String name;
             String category;
             String title;
