@@ -599,7 +599,7 @@ namespace Telvovio.WsDms.PubTool
         {
         }
 
-        private void dataGridViewFoundFiles_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        private void dataGridViewFiles_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex >= 0)
             {
@@ -1361,7 +1361,7 @@ namespace Telvovio.WsDms.PubTool
             this.dataGridViewFiles.ShowEditingIcon = false;
             this.dataGridViewFiles.ShowRowErrors = false;
             this.dataGridViewFiles.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dataGridViewFiles_CellFormatting);
-            this.dataGridViewFiles.CellPainting += new DataGridViewCellPaintingEventHandler(this.dataGridViewFoundFiles_CellPainting);
+            this.dataGridViewFiles.CellPainting += new DataGridViewCellPaintingEventHandler(this.dataGridViewFiles_CellPainting);
             // 
             // FolderName
             // 
